@@ -1,0 +1,341 @@
+using UnityEngine;
+using LitJson;
+using Assets.Scripts;
+using Assets.Scripts.PanelMatch.TenKinds;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Makeup;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Coat;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Shirt;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Bottoms;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Socks;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Shoes;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Hat;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Necklace;
+using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Handheld;
+/// <summary>
+/// Fills the static per-category item lists from the bundled "MatchTable" resource once at scene
+/// start, then builds the icon list of each wardrobe panel from them.
+/// </summary>
+public class ManagerToggleGroup : MonoBehaviour
+{
+   
+    public GameObject hairGameObject;
+    public GameObject makeupGameObject;
+    public GameObject coatGameObject;
+    public GameObject shirtGameObject;
+    public GameObject bottomsGameObject;
+    public GameObject socksGameObject;
+    public GameObject shoesGameObject;
+    public GameObject hatGameObject;
+    public GameObject necklaceGameObject;
+   
+    public GameObject handheldGameObject;
+
+   
+  
+
+
+    void Start()
+    {
+        // The table must be a JSON array of row objects; a missing "MatchTable" resource makes
+        // Resources.Load return null and the ToString call throws before any list is filled.
+        JsonData dt = JsonMapper.ToObject(Resources.Load("MatchTable").ToString());
+        // Each panel is looked up by child name, so renaming a child in the hierarchy throws here
+        // rather than leaving the field unset.
+        hairGameObject = transform.FindChild("Hair").gameObject;
+        makeupGameObject = transform.FindChild("Makeup").gameObject;
+        coatGameObject = transform.FindChild("Coat").gameObject;
+        shirtGameObject = transform.FindChild("Shirt").gameObject;
+        bottomsGameObject = transform.FindChild("Bottoms").gameObject;
+        socksGameObject = transform.FindChild("Socks").gameObject;
+        shoesGameObject = transform.FindChild("Shoes").gameObject;
+        hatGameObject = transform.FindChild("Hat").gameObject;
+        necklaceGameObject = transform.FindChild("Necklace").gameObject;
+       
+        handheldGameObject = transform.FindChild("Handheld").gameObject;
+
+        // Rows are appended to static lists that are never cleared here, so running Start a second
+        // time in the same session adds every item again.
+        foreach (JsonData data in dt)
+        {
+            // Every row needs a "Sort" key; rows whose sort matches none of the names below are
+            // skipped without error.
+            JsonData data_0 = data["Sort"];
+            string sort = data_0.ToString();
+            // Hair rows carry three sprite names (bang, front, back) instead of a single
+            // "Resource".
+            if (sort == "Hair")
+            {
+                Hair hair = new Hair();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Bang"];
+                JsonData data_6 = data["HairBefore"];
+                JsonData data_7 = data["HairBehind"];
+                JsonData data_8 = data["Introduce"];
+                // "No" and "isAnim" go through int.Parse on their text form, so a non-integer
+                // value throws and stops the rest of the load.
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string bang = data_5.ToString();
+                string hairBefore = data_6.ToString();
+                string hairBehind = data_7.ToString();
+                string introduce = data_8.ToString();
+                hair.no = no;
+                hair.name = name;
+                hair.sort = sort;
+                hair.icon = icon;
+                hair.isAnim = isAnim;
+                hair.bang = bang;
+                hair.hairBefore = hairBefore;
+                hair.hairBehind = hairBehind;
+                hair.intro = introduce;
+                ManagerHair.hairList.Add(hair);
+            }
+            else if (sort == "FaceWings")
+            {
+                Makeup makeup = new Makeup();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                makeup.no = no;
+                makeup.name = name;
+                makeup.sort = sort;
+                makeup.icon = icon;
+                makeup.isAnim = isAnim;
+                makeup.resource = resource;
+                makeup.intro = introduce;
+                ManagerMakeup.makeupList.Add(makeup);
+            }
+            else if (sort == "Coat")
+            {
+                Coat coat = new Coat();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                coat.no = no;
+                coat.name = name;
+                coat.sort = sort;
+                coat.icon = icon;
+                coat.isAnim = isAnim;
+                coat.resource = resource;
+                coat.intro = introduce;
+                ManagerCoat.coatList.Add(coat);
+            }
+            else if (sort == "Shirt")
+            {
+                Shirt shirt = new Shirt();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                shirt.no = no;
+                shirt.name = name;
+                shirt.sort = sort;
+                shirt.icon = icon;
+                shirt.isAnim = isAnim;
+                shirt.resource = resource;
+                shirt.intro = introduce;
+                ManagerShirt.shirtList.Add(shirt);
+            }
+            else if (sort == "Bottoms")
+            {
+                Bottoms bottoms = new Bottoms();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                bottoms.no = no;
+                bottoms.name = name;
+                bottoms.sort = sort;
+                bottoms.icon = icon;
+                bottoms.isAnim = isAnim;
+                bottoms.resource = resource;
+                bottoms.intro = introduce;
+                ManagerBottoms.bottomsList.Add(bottoms);
+            }
+            else if (sort == "Socks")
+            {
+                Socks socks = new Socks();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                socks.no = no;
+                socks.name = name;
+                socks.sort = sort;
+                socks.icon = icon;
+                socks.isAnim = isAnim;
+                socks.resource = resource;
+                socks.intro = introduce;
+                ManagerSocks.socksList.Add(socks);
+            }
+            else if (sort == "Shoes")
+            {
+                Shoes shoes = new Shoes();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                shoes.no = no;
+                shoes.name = name;
+                shoes.sort = sort;
+                shoes.icon = icon;
+                shoes.isAnim = isAnim;
+                shoes.resource = resource;
+                shoes.intro = introduce;
+                ManagerShoes.shoesList.Add(shoes);
+            }
+            else if (sort == "Hat")
+            {
+                Hat hat = new Hat();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                hat.no = no;
+                hat.name = name;
+                hat.sort = sort;
+                hat.icon = icon;
+                hat.isAnim = isAnim;
+                hat.resource = resource;
+                hat.intro = introduce;
+                ManagerHat.hatList.Add(hat);
+            }
+            else if (sort == "Necklace")
+            {
+                Necklace necklace = new Necklace();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                necklace.no = no;
+                necklace.name = name;
+                necklace.sort = sort;
+                necklace.icon = icon;
+                necklace.isAnim = isAnim;
+                necklace.resource = resource;
+                necklace.intro = introduce;
+                ManagerNecklace.necklaceList.Add(necklace);
+            }
+            else if (sort == "Handheld")
+            {
+                Handheld handheld = new Handheld();
+                JsonData data_1 = data["No"];
+                JsonData data_2 = data["Name"];
+                JsonData data_3 = data["Icon"];
+                JsonData data_4 = data["isAnim"];
+                JsonData data_5 = data["Resource"];
+                JsonData data_6 = data["Introduce"];
+                int no = int.Parse(data_1.ToString());
+                string name = data_2.ToString();
+                string icon = data_3.ToString();
+                int isAnim = int.Parse(data_4.ToString());
+                string resource = data_5.ToString();
+                string introduce = data_6.ToString();
+                
+                handheld.no = no;
+                handheld.name = name;
+                handheld.sort = sort;
+                handheld.icon = icon;
+                handheld.isAnim = isAnim;
+                handheld.resource = resource;
+                // Each item keeps its "No" as its identity; the icon scripts look items up by this
+                // number and act on the first match they find.
+                handheld.intro = introduce;
+             
+                
+                ManagerHandheld.handheldList.Add(handheld);
+
+            }
+        }
+
+        // The level table has to be parsed before any InstantiateIcon call, since those calls read
+        // the reward lists of a level to hide locked items.
+        LevelTableParse.Initiate();
+       
+        // Icons are built only after every row has been read, so each panel sees its complete
+        // list.
+        ManagerHair.InstantiateIcon(hairGameObject);
+        ManagerMakeup.InstantiateIcon(makeupGameObject);
+        ManagerCoat.InstantiateIcon(coatGameObject);
+        ManagerShirt.InstantiateIcon(shirtGameObject);
+        ManagerBottoms.InstantiateIcon(bottomsGameObject);
+        ManagerSocks.InstantiateIcon(socksGameObject);
+        ManagerShoes.InstantiateIcon(shoesGameObject);
+        ManagerHat.InstantiateIcon(hatGameObject);
+        ManagerNecklace.InstantiateIcon(necklaceGameObject);
+        
+        ManagerHandheld.InstantiateIcon(handheldGameObject);
+
+    }
+}
