@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
+using Assets.Scripts;
 using Assets.Scripts.PanelStart;
 using DG.Tweening;
 using LitJson;
@@ -21,64 +22,8 @@ public class ControllerStart : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        // The LevelTable resource is walked entry by entry, and each entry must carry every key
-        // read below.
-        JsonData jsonDataRoot = JsonMapper.ToObject(Resources.Load("LevelTable").ToString());
-        foreach (JsonData jsonData in jsonDataRoot)//遍历根节点的所有节点
-        {
-            Level level = new Level();//关卡静态信息类
-
-            JsonData jsonData1 = jsonData["No"];
-            JsonData jsonData2 = jsonData["Name"];
-            JsonData jsonData3 = jsonData["Weather"];
-            JsonData jsonData4 = jsonData["Map"];
-            JsonData jsonData5 = jsonData["Drama"];
-            JsonData jsonData6 = jsonData["TaskDes"];
-            JsonData jsonData7 = jsonData["StarStandard"];
-            JsonData jsonData8 = jsonData["StarMatchNum"];
-            JsonData jsonData9 = jsonData["StarMatch"];
-
-
-            int no = int.Parse(jsonData1.ToString());//关卡序号
-            string name = jsonData2.ToString();//关卡名称
-            string weather = jsonData3.ToString();//关卡背景天气
-            string map = jsonData4.ToString();//关卡背景地图
-            string drama = jsonData5.ToString();//剧情文本
-            string taskDes = jsonData6.ToString();//任务描述
-            string star = jsonData7.ToString();//星级标准
-            // StarStandard holds at least three comma-separated integers. For example "10,20,30"
-            // gives oneStar 10, twoStar 20 and threeStar 30; fewer parts throw.
-            string[] oneStarList = star.Split(new char[] { ',' });//星级标准列表
-            int oneStar = int.Parse(oneStarList[0]);//星级标准列表
-            int twoStar = int.Parse(oneStarList[1]);//星级标准列表
-            int threeStar = int.Parse(oneStarList[2]);//星级标准列表
-            int starMatchNum = int.Parse(jsonData8.ToString());//匹配个数
-            string starMatch = jsonData9.ToString();//星级匹配
-            // StarMatch is stored with one enclosing character on each side. "[a,b]" becomes "a,b"
-            // and then the items "a" and "b"; spaces after commas stay in the items.
-            string starMatch1 = starMatch.Remove(starMatch.Length - 1, 1);//去掉右括号
-            string starMatch2 = starMatch1.Remove(0, 1);//去掉左括号
-            string[] starMatchs = starMatch2.Split(new char[] { ',' });//每个expression对象
-            foreach (string values in starMatchs)
-            {
-                level.starMatchList.Add(values);
-            }
-            level.no = no;
-            level.name = name;
-            level.weather = weather;
-            level.map = map;
-            level.drama = drama;
-            level.taskDes = taskDes;
-            level.oneStar = oneStar;
-            level.twoStar = twoStar;
-            level.threeStar = threeStar;
-            level.starMatchNum = starMatchNum;
-            // Position in levelList follows the table order, not the No field, and other code
-            // indexes by position.
-            levelList.Add(level);//加到列表里可以从外面获取
-
-
-        }
+        LevelTableParse.Initiate();
+        levelList = LevelTableParse.levelList;
     }
     void Start()
     {
