@@ -190,7 +190,11 @@ namespace UnityEngine
             if (!node.gameObject.activeInHierarchy) return;
             string line = path;
             if (node.GetComponent<Text>() is Text text) line += " text=\"" + text.text.Replace("\n", "\\n") + "\"";
-            if (node.GetComponent<Image>() is Image image && image.sprite != null) line += " sprite=" + image.sprite.name;
+            if (node.GetComponent<Image>() is Image image && image.sprite != null)
+            {
+                Sprite sprite = image.sprite;
+                line += " sprite=" + (sprite.name.Length > 0 ? sprite.name : sprite.rect.width + "x" + sprite.rect.height);
+            }
             if (node.GetComponent<Toggle>() is Toggle toggle && toggle.isOn) line += " on";
             lines.Add(line);
             foreach (Transform child in node.children) ShowTree(child, path + "/" + Label(child, node.children), lines);
@@ -490,7 +494,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & FieldAttributes.NotSerialized) != 0 || (type.Assembly != host && !field.IsPublic)) continue;
+                    if (field.IsDefined(typeof(NonSerializedAttribute), false) || (type.Assembly != host && !field.IsPublic)) continue;
                     field.SetValue(copy, CopyValue(field.GetValue(source), map));
                 }
             }
