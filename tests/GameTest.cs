@@ -47,9 +47,11 @@ public abstract class GameTest : IDisposable
         Host.Start(Scenes.First);
     }
 
+    /// <summary>No script threw on the way, but the album's cell template that is no cell.</summary>
     public void Dispose()
     {
         if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        Assert.All(Host.Exceptions, e => Assert.Contains("ManageCell.Start", e.StackTrace));
     }
 
     protected static void Click(string path)

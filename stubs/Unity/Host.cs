@@ -134,11 +134,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Clicks the object at PATH: a Button's onClick, a Toggle's isOn flipped. Returns why it
-        /// was refused, or null.
+        /// Clicks the object at PATH: a Button's onClick, a Toggle's isOn flipped. Like input in a
+        /// frame, it comes after the Start of what the last frame woke. Returns why it was
+        /// refused, or null.
         /// </summary>
         public static string Click(string path)
         {
+            RunStarts();
             GameObject target = Find(path);
             if (target == null) return "no object at " + path;
             if (!target.activeInHierarchy) return path + " is not active";
