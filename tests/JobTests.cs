@@ -392,13 +392,15 @@ public class JobTests : GameTest
     [Fact]
     public void J19_AnalyticsSessionFollowsStartPauseFocusAndQuit()
     {
+        const string start = "TalkingData: session start (app YOUR_TALKINGDATA_APP_ID, channel dordano)";
         LoadGame();
-        Assert.Equal(1, Logged("TalkingData: session start (app YOUR_TALKINGDATA_APP_ID, channel dordano)"));
+        Assert.Equal(1, Logged(start));
         Assert.Contains(Host.Logs, l => l.StartsWith("TalkingData: account") && l.EndsWith(" is ANONYMOUS"));
         Host.Focus(false);
         Assert.Equal(1, Logged("TalkingData: session end"));
+        Assert.Equal(1, Logged(start));
         Host.Focus(true);
-        Assert.Equal(2, Logged("TalkingData: session start (app YOUR_TALKINGDATA_APP_ID, channel dordano)"));
+        Assert.Equal(2, Logged(start));
         Application.Quit();
         Host.Frame();
         Assert.Equal(3, Logged("TalkingData: session end"));
