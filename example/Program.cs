@@ -47,6 +47,7 @@ public static class Program
                 Host.Wait(seconds);
                 break;
             case "show":
+                if (argument != null && Host.Find(argument) == null) Console.WriteLine("no object at " + argument);
                 foreach (string shown in Host.Show(argument)) Console.WriteLine(shown);
                 Host.Frame();
                 break;
