@@ -133,8 +133,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
         public Rect rect { get; private set; }
 
         /// <summary>Throws when the rect reaches outside the texture.</summary>
@@ -145,7 +143,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("Could not create sprite: the rect reaches outside the texture");
             }
-            return new Sprite { texture = texture, rect = rect, name = string.Empty };
+            return new Sprite { rect = rect, name = string.Empty };
         }
 
         internal static Sprite FromFile(string file)
@@ -153,7 +151,6 @@ namespace UnityEngine
             Texture2D texture = Texture2D.FromPng(File.ReadAllBytes(file)) ?? new Texture2D(1, 1);
             return new Sprite
             {
-                texture = texture,
                 rect = new Rect(0, 0, texture.width, texture.height),
                 name = Path.GetFileNameWithoutExtension(file)
             };

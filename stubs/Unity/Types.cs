@@ -35,11 +35,6 @@ namespace UnityEngine
         }
 
         public static Vector3 one => new Vector3(1, 1, 1);
-
-        public override string ToString()
-        {
-            return $"({x:0.##}, {y:0.##}, {z:0.##})";
-        }
     }
 
     public struct Quaternion
