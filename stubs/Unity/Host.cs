@@ -321,6 +321,15 @@ namespace UnityEngine
             if (!behaviour.started && !pendingStart.Contains(behaviour)) pendingStart.Add(behaviour);
         }
 
+        /// <summary>Wakes the behaviours of the nodes that are active in the hierarchy, in order.</summary>
+        static void WakeActive(IEnumerable<GameObject> nodes)
+        {
+            foreach (GameObject node in nodes.Where(n => n.activeInHierarchy).ToList())
+            {
+                foreach (Behaviour behaviour in node.components.OfType<Behaviour>().ToList()) Wake(behaviour);
+            }
+        }
+
         static void Sleep(Behaviour behaviour)
         {
             routines.RemoveAll(r => r.owner == behaviour);
@@ -431,10 +440,7 @@ namespace UnityEngine
             {
                 loading = false;
             }
-            foreach (GameObject node in roots.ToList().SelectMany(Walk).Where(n => n.activeInHierarchy).ToList())
-            {
-                foreach (Behaviour behaviour in node.components.OfType<Behaviour>().ToList()) Wake(behaviour);
-            }
+            WakeActive(roots.ToList().SelectMany(Walk));
         }
 
         /// <summary>
@@ -462,13 +468,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Component component) CopyFields(component, (Component)pair.Value, map);
             }
-            if (!loading)
-            {
-                foreach (GameObject node in Walk(copy).Where(n => n.activeInHierarchy).ToList())
-                {
-                    foreach (Behaviour behaviour in node.components.OfType<Behaviour>().ToList()) Wake(behaviour);
-                }
-            }
+            if (!loading) WakeActive(Walk(copy));
             return map[original];
         }
 
