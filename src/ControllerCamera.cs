@@ -174,7 +174,7 @@ public class ControllerCamera : MonoBehaviour
     // file.
     photoName = DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
     // The file lives under persistentDataPath; the share calls pass this same path.
-    photoPath = Application.persistentDataPath + "/" + photoName + ".jpg";
+    photoPath = Application.persistentDataPath + "/" + photoName + ".png";
     Debug.Log(photoPath);
     // The read covers the whole screen into the texture created in Start, which has the same width
     // and height.
@@ -214,7 +214,14 @@ public class ControllerCamera : MonoBehaviour
 
     var wwwTexture = new WWW(path);
     yield return wwwTexture;
+    // The photo before this one has left the screen, so its sprite and texture go.
+    if (texturePhoto != null)
+    {
+      Destroy(imagePhoto.sprite);
+      Destroy(texturePhoto);
+    }
     texturePhoto = wwwTexture.texture;
+    wwwTexture.Dispose();
   }
 
 

@@ -48,8 +48,9 @@ public class ManageCell : MonoBehaviour {
 	//摧毁自己
 	public void DestroySelf()
 	{
-			// ButtonSelf is on this object, so the whole cell, this script included, goes.
-			Destroy (ButtonSelf.gameObject);
+			// ButtonSelf is on this object, so the whole cell, this script included, goes, and it
+			// leaves the album's cells too.
+			managePhoto.JudgeCell (ButtonSelf);
 	}
 
 }

@@ -71,13 +71,14 @@ public class ManagePhoto : MonoBehaviour {
 	//判断两张图片名字是否相同，删除两张重复的图片
 	public void JudgeCell(Button button)
 	{
-		// Expects keys 0..cells.Count-1 with no gaps; a missing key throws KeyNotFoundException.
-		for (int i = 0; i < cells.Count; i++) {
+		// Walks a copy of the keys, which have gaps once a cell is gone, so a destroyed cell can leave.
+		foreach (int i in new List<int> (cells.Keys)) {
 			if(cells[i].name == button.name)
 			{
 				button = cells[i];
 				Debug.Log ("打印出找到的button的名字"+button.name);
 				Destroy (button.gameObject);
+				cells.Remove (i);
 			}
 		}
 	}

@@ -12,7 +12,7 @@ using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Hat;
 using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Necklace;
 using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Handheld;
 /// <summary>
-/// Fills the static per-category item lists from the bundled "MatchTable" resource once at scene
+/// Fills the static per-category item lists from the bundled "MatchTable" resource at each scene
 /// start, then builds the icon list of each wardrobe panel from them.
 /// </summary>
 public class ManagerToggleGroup : MonoBehaviour
@@ -53,8 +53,28 @@ public class ManagerToggleGroup : MonoBehaviour
        
         handheldGameObject = transform.FindChild("Handheld").gameObject;
 
-        // Rows are appended to static lists that are never cleared here, so running Start a second
-        // time in the same session adds every item again.
+        // The lists are static and outlive the scene, so they are emptied first; a second Start in
+        // the same session then adds no item or icon twice.
+        ManagerHair.hairList.Clear();
+        ManagerHair.hairIconList.Clear();
+        ManagerMakeup.makeupList.Clear();
+        ManagerMakeup.makeupIconList.Clear();
+        ManagerCoat.coatList.Clear();
+        ManagerCoat.coatIconList.Clear();
+        ManagerShirt.shirtList.Clear();
+        ManagerShirt.shirtIconList.Clear();
+        ManagerBottoms.bottomsList.Clear();
+        ManagerBottoms.bottomsIconList.Clear();
+        ManagerSocks.socksList.Clear();
+        ManagerSocks.socksIconList.Clear();
+        ManagerShoes.shoesList.Clear();
+        ManagerShoes.shoesIconList.Clear();
+        ManagerHat.hatList.Clear();
+        ManagerHat.hatIconList.Clear();
+        ManagerNecklace.necklaceList.Clear();
+        ManagerNecklace.necklaceIconList.Clear();
+        ManagerHandheld.handheldList.Clear();
+        ManagerHandheld.handheldIconList.Clear();
         foreach (JsonData data in dt)
         {
             // Every row needs a "Sort" key; rows whose sort matches none of the names below are

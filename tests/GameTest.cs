@@ -21,26 +21,6 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("GAME_DATA", dataPath);
-        ManagerHair.hairList.Clear();
-        ManagerHair.hairIconList.Clear();
-        ManagerMakeup.makeupList.Clear();
-        ManagerMakeup.makeupIconList.Clear();
-        ManagerCoat.coatList.Clear();
-        ManagerCoat.coatIconList.Clear();
-        ManagerShirt.shirtList.Clear();
-        ManagerShirt.shirtIconList.Clear();
-        ManagerBottoms.bottomsList.Clear();
-        ManagerBottoms.bottomsIconList.Clear();
-        ManagerSocks.socksList.Clear();
-        ManagerSocks.socksIconList.Clear();
-        ManagerShoes.shoesList.Clear();
-        ManagerShoes.shoesIconList.Clear();
-        ManagerHat.hatList.Clear();
-        ManagerHat.hatIconList.Clear();
-        ManagerNecklace.necklaceList.Clear();
-        ManagerNecklace.necklaceIconList.Clear();
-        ManagerHandheld.handheldList.Clear();
-        ManagerHandheld.handheldIconList.Clear();
         LevelTableParse.levelList.Clear();
         Host.Reset();
         Scenes.Register();

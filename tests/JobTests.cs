@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -152,6 +153,13 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Coat03"));
         Assert.True(PlayerPrefs.HasKey("Handheld03"));
         Assert.Equal("Trench Coat", TextAt(Icon("Coat", 1) + "/Text"));
+
+        SceneManager.LoadScene("SceneMonologue");
+        Host.Frame();
+        Host.Frame();
+        Assert.Equal(3, ManagerCoat.coatList.Count);
+        Assert.Equal(2, ManagerCoat.coatIconList.Count);
+        Assert.Null(Host.Find(Icon("Coat", 3)));
     }
 
     [Fact]
@@ -324,7 +332,7 @@ public class JobTests : GameTest
         Click("Canvas/Ui003/Options/ButtonOK");
         Wait(0.4f);
         Assert.True(Host.Find("Canvas/ImageMask").GetComponent<Image>().material.color.a > 0.5f);
-        string photo = Directory.GetFiles(dataPath, "*.jpg").Single();
+        string photo = Directory.GetFiles(dataPath, "*.png").Single();
         byte[] bytes = File.ReadAllBytes(photo);
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, bytes.Take(4));
         Wait(0.5f);
@@ -349,7 +357,7 @@ public class JobTests : GameTest
         Wait(1f);
         Click("Canvas/LayerPhoto/ToggleShare");
         Wait(0.2f);
-        string photo = Directory.GetFiles(dataPath, "*.jpg").Single();
+        string photo = Directory.GetFiles(dataPath, "*.png").Single();
         Click("Canvas/LayerPhoto/ToggleShare/ButtonQQ");
         Click("Canvas/LayerPhoto/ToggleShare/ButtonWeChat");
         Click("Canvas/LayerPhoto/ToggleShare/ButtonMoment");
@@ -380,10 +388,17 @@ public class JobTests : GameTest
         Click(cells + "Button1(Clone)1");
         Assert.Null(Host.Find(cells + "Button1(Clone)1"));
         Assert.True(Active(cells + "Button1(Clone)0"));
+        ManagePhoto album = Host.Find("Canvas/Photo").GetComponent<ManagePhoto>();
+        Assert.Equal(new[] { 0 }, album.cells.Keys);
         Assert.True(Active("Canvas/Photo/Photo2"));
         Assert.Equal("AlbumPicture", SpriteAt("Canvas/Photo/Photo2/Image"));
         Click("Canvas/Photo/Photo2/Delete");
         Assert.False(Active("Canvas/Photo/Photo2"));
+        Host.Key(KeyCode.A);
+        Host.Frame();
+        Host.Frame();
+        Click(cells + "Button1(Clone)2");
+        Assert.Equal(new[] { 0 }, album.cells.Keys);
         Click("Canvas/Photo/Exit");
         Assert.True(Active("Canvas/Ui002"));
         Assert.Single(Host.Exceptions);

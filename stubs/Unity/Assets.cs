@@ -187,7 +187,7 @@ namespace UnityEngine
     }
 
     /// <summary>Loads a file:// address at once; a coroutine that yields it goes on next frame.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -196,6 +196,11 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get; }
+
+        /// <summary>The file was read whole in the constructor; nothing is left open.</summary>
+        public void Dispose()
+        {
+        }
     }
 
     public static class PlayerPrefs

@@ -392,8 +392,8 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
+            // A texture or sprite holds no engine memory here, so only GameObjects have work to do.
             if (obj is GameObject gameObject) destroyQueue.Add(gameObject);
-            else throw new NotSupportedException("this host destroys only GameObjects");
         }
 
         static void DestroyNow(GameObject gameObject)
