@@ -31,7 +31,7 @@ public class ManagePhoto : MonoBehaviour {
 	//找到图片父物体
 	Transform Photo;
 	//找到相机父物体
-	Transform MainActivity;
+	Transform Ui002;
 	//创建一个数量，每次添加一张图片就计数一次
 	int Count ;
 	//照片的名字
@@ -49,7 +49,7 @@ public class ManagePhoto : MonoBehaviour {
 		Photo = transform.FindChild ("GameObject/Photo1").GetComponent<Transform>();
 		BigPhoto = transform.FindChild ("Photo2/Image").GetComponent<Image>();
 		glg = transform.FindChild ("GameObject/Photo1/Image").GetComponent<GridLayoutGroup >();
-		MainActivity = transform.parent.FindChild ("Ui002").GetComponent<Transform>();
+		Ui002 = transform.parent.FindChild ("Ui002").GetComponent<Transform>();
 		for(int i=0;i<Count;i++)
 		{
 			var cell  = Instantiate (ButtonPhoto);
@@ -86,7 +86,7 @@ public class ManagePhoto : MonoBehaviour {
 	{
 		// Reactivating this object later will not rerun Start, so listeners are not added twice.
 		transform.gameObject.SetActive (false);
-		MainActivity.gameObject.SetActive (true);
+		Ui002.gameObject.SetActive (true);
 
 	}
 	public void OnClickButtonDelete()

@@ -38,12 +38,12 @@ public class ManagerBottoms : MonoBehaviour
                     // hidden, 1 shows it, and any other value also shows it.
                     if (PlayerPrefs.HasKey(ManagerBottoms.bottomsList[i].resource))
                     {
-                        int isAnimIndex = PlayerPrefs.GetInt(ManagerBottoms.bottomsList[i].resource);
-                        if (isAnimIndex == 0)
+                        int hasSave = PlayerPrefs.GetInt(ManagerBottoms.bottomsList[i].resource);
+                        if (hasSave == 0)
                         {
                             isInstantiate = false;
                         }
-                        else if (isAnimIndex == 1)
+                        else if (hasSave == 1)
                         {
                         }
 
@@ -76,8 +76,8 @@ public class ManagerBottoms : MonoBehaviour
                 image.sprite = Resources.Load(resourceImage, typeof(Sprite)) as Sprite;
                 Text text = item.transform.FindChild("Text").GetComponent<Text>();
                 text.text = ManagerBottoms.bottomsList[i].name;
-                BottomsIcon hairIcon = item.GetComponent<BottomsIcon>();
-                hairIcon.bottomsNo = ManagerBottoms.bottomsList[i].no;
+                BottomsIcon bottomsIcon = item.GetComponent<BottomsIcon>();
+                bottomsIcon.bottomsNo = ManagerBottoms.bottomsList[i].no;
                 bottomsIconList.Add(item);
             }
 
@@ -102,8 +102,8 @@ public class ManagerBottoms : MonoBehaviour
         string resourceImage = "Icon/Icon1000602";
         image.sprite = Resources.Load(resourceImage, typeof(Sprite)) as Sprite;
 
-        BottomsIcon hairIcon = item.GetComponent<BottomsIcon>();
-        hairIcon.bottomsNo = ManagerBottoms.bottomsList[num].no;
+        BottomsIcon bottomsIcon = item.GetComponent<BottomsIcon>();
+        bottomsIcon.bottomsNo = ManagerBottoms.bottomsList[num].no;
 
 
         bottomsIconList.Add(item);

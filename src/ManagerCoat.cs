@@ -32,12 +32,12 @@ public class ManagerCoat : MonoBehaviour
 
                     if (PlayerPrefs.HasKey(ManagerCoat.coatList[i].resource))
                     {
-                        int isAnimIndex = PlayerPrefs.GetInt(ManagerCoat.coatList[i].resource);
-                        if (isAnimIndex == 0)
+                        int hasSave = PlayerPrefs.GetInt(ManagerCoat.coatList[i].resource);
+                        if (hasSave == 0)
                         {
                             isInstantiate = false;
                         }
-                        else if (isAnimIndex == 1)
+                        else if (hasSave == 1)
                         {
                         }
 
@@ -67,8 +67,8 @@ public class ManagerCoat : MonoBehaviour
                 image.sprite = Resources.Load(resourceImage, typeof(Sprite)) as Sprite;
                 Text text = item.transform.FindChild("Text").GetComponent<Text>();
                 text.text = ManagerCoat.coatList[i].name;
-                CoatIcon hairIcon = item.GetComponent<CoatIcon>();
-                hairIcon.coatNo = ManagerCoat.coatList[i].no;
+                CoatIcon coatIcon = item.GetComponent<CoatIcon>();
+                coatIcon.coatNo = ManagerCoat.coatList[i].no;
                 coatIconList.Add(item);
             }
 
@@ -93,8 +93,8 @@ public class ManagerCoat : MonoBehaviour
         string resourceImage = "Icon/Icon1001101";
         image.sprite = Resources.Load(resourceImage, typeof(Sprite)) as Sprite;
 
-        CoatIcon hairIcon = item.GetComponent<CoatIcon>();
-        hairIcon.coatNo = coatList[num].no;
+        CoatIcon coatIcon = item.GetComponent<CoatIcon>();
+        coatIcon.coatNo = coatList[num].no;
 
 
         coatIconList.Add(item);

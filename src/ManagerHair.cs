@@ -52,7 +52,7 @@ public class ManagerHair : MonoBehaviour
         iconContainer = hairGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         for (int i = 0; i < hairList.Count; i++)
         {
-            bool being = true;//是否可以实例化这件衣服
+            bool isInstantiate = true;//是否可以实例化这件衣服
             // Only items named in entry 8's star list can be locked; every other item is always
             // shown. Throws if levelList has fewer than 9 entries.
             foreach (string starName in LevelTableParse.levelList[8].starMatchList)
@@ -67,7 +67,7 @@ public class ManagerHair : MonoBehaviour
                         //包括0和1
                         if (hasSave == 0)
                         {
-                            being = false;
+                            isInstantiate = false;
                         }
                         else if (hasSave == 1)
                         {
@@ -77,7 +77,7 @@ public class ManagerHair : MonoBehaviour
                     {
                         // A listed item with no saved key counts as locked, and the key is written
                         // as 0 so later runs read it as locked.
-                        being = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(hairList[i].bang, 0);
                         PlayerPrefs.Save();
                     }
@@ -86,7 +86,7 @@ public class ManagerHair : MonoBehaviour
                     num = i;
                 }
             }
-            if (being)
+            if (isInstantiate)
             {
                 GameObject goIcon = Instantiate(icon) as GameObject;
                 goIcon.SetActive(true);
@@ -102,8 +102,8 @@ public class ManagerHair : MonoBehaviour
                 image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
                 Text iconName = goIcon.transform.FindChild("Text").GetComponent<Text>();
                 iconName.text = hairList[i].name;
-                HairIcon scriptHenshin = goIcon.GetComponent<HairIcon>();
-                scriptHenshin.hairNo = hairList[i].no;
+                HairIcon hairIcon = goIcon.GetComponent<HairIcon>();
+                hairIcon.hairNo = hairList[i].no;
                 hairIconList.Add(goIcon);
             }
         }
@@ -126,8 +126,8 @@ public class ManagerHair : MonoBehaviour
         Image image = goIcon.GetComponent<Image>();
         string path = "Icon/Icon1000701";
         image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
-        HairIcon scriptHenshin = goIcon.GetComponent<HairIcon>();
-        scriptHenshin.hairNo = hairList[num].no;
+        HairIcon hairIcon = goIcon.GetComponent<HairIcon>();
+        hairIcon.hairNo = hairList[num].no;
         hairIconList.Add(goIcon);
     }
 }

@@ -38,7 +38,7 @@ public class ManagerHandheld : MonoBehaviour
 
         for (int i = 0; i < handheldList.Count; i++)
         {
-            bool being = true;//是否可以实例化这件衣服
+            bool isInstantiate = true;//是否可以实例化这件衣服
             // Only props named in entry 8's star list can be locked; others are always shown.
             // Needs at least 9 level entries.
             foreach (string starName in LevelTableParse.levelList[8].starMatchList)
@@ -53,7 +53,7 @@ public class ManagerHandheld : MonoBehaviour
                         //包括0和1
                         if (hasSave == 0)
                         {
-                            being = false;
+                            isInstantiate = false;
                         }
                         else if (hasSave == 1)
                         {
@@ -63,7 +63,7 @@ public class ManagerHandheld : MonoBehaviour
                     {
                         // No saved key counts as locked, and 0 is stored so the prop stays locked
                         // until something sets the key to 1.
-                        being = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(handheldList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
@@ -71,7 +71,7 @@ public class ManagerHandheld : MonoBehaviour
                     num = i;
                 }
             }
-            if (being)
+            if (isInstantiate)
             {
                 GameObject goIcon = Instantiate(icon) as GameObject;
                 goIcon.SetActive(true);

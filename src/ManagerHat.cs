@@ -47,7 +47,7 @@ public class ManagerHat : MonoBehaviour
         iconContainer = hatGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         for (int i = 0; i < hatList.Count; i++)
         {
-            bool being = true;//是否可以实例化这件衣服
+            bool isInstantiate = true;//是否可以实例化这件衣服
             // Only hats listed in entry 8's star list can be locked. Needs at least 9 level
             // entries.
             foreach (string starName in LevelTableParse.levelList[8].starMatchList)
@@ -62,7 +62,7 @@ public class ManagerHat : MonoBehaviour
                         //包括0和1
                         if (hasSave == 0)
                         {
-                            being = false;
+                            isInstantiate = false;
                         }
                         else if (hasSave == 1)
                         {
@@ -71,7 +71,7 @@ public class ManagerHat : MonoBehaviour
                     else
                     {
                         // Missing key means locked, and 0 is saved so the lock persists.
-                        being = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(hatList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
@@ -79,7 +79,7 @@ public class ManagerHat : MonoBehaviour
                     num = i;
                 }
             }
-            if (being)
+            if (isInstantiate)
             {
                 GameObject goIcon = Instantiate(icon) as GameObject;
                 goIcon.SetActive(true);
@@ -93,8 +93,8 @@ public class ManagerHat : MonoBehaviour
                 image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
                 Text iconName = goIcon.transform.FindChild("Text").GetComponent<Text>();
                 iconName.text = hatList[i].name;
-                HatIcon scriptHenshin = goIcon.GetComponent<HatIcon>();
-                scriptHenshin.hatNo = hatList[i].no;
+                HatIcon hatIcon = goIcon.GetComponent<HatIcon>();
+                hatIcon.hatNo = hatList[i].no;
                 hatIconList.Add(goIcon);
             }
         }
@@ -116,8 +116,8 @@ public class ManagerHat : MonoBehaviour
         Image image = goIcon.GetComponent<Image>();
         string path = "Icon/Icon1001102";
         image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
-        HatIcon scriptHenshin = goIcon.GetComponent<HatIcon>();
-        scriptHenshin.hatNo = hatList[num].no;
+        HatIcon hatIcon = goIcon.GetComponent<HatIcon>();
+        hatIcon.hatNo = hatList[num].no;
         hatIconList.Add(goIcon);
     }
 }

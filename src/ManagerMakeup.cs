@@ -33,7 +33,7 @@ public class ManagerMakeup : MonoBehaviour {
 
         for (int i = 0; i < makeupList.Count; i++)
         {
-            bool being = true;//是否可以实例化这件衣服
+            bool isInstantiate = true;//是否可以实例化这件衣服
             // Only entries in entry 8's star list can be locked; needs at least 9 level entries.
             foreach (string starName in LevelTableParse.levelList[8].starMatchList)
             {
@@ -49,7 +49,7 @@ public class ManagerMakeup : MonoBehaviour {
                         //包括0和1
                         if (hasSave == 0)
                         {
-                            being = false;
+                            isInstantiate = false;
                         }
                         else if (hasSave == 1)
                         {
@@ -58,14 +58,14 @@ public class ManagerMakeup : MonoBehaviour {
                     else
                     {
                         // A missing key counts as locked and is saved as 0.
-                        being = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(makeupList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
                 }
             }
 
-            if (being)
+            if (isInstantiate)
             {
                 GameObject goIcon = Instantiate(icon) as GameObject;
                 goIcon.SetActive(true);

@@ -32,7 +32,7 @@ public class ManagerNecklace : MonoBehaviour {
 
         for (int i = 0; i < necklaceList.Count; i++)
         {
-            bool being = true;//是否可以实例化这件衣服
+            bool isInstantiate = true;//是否可以实例化这件衣服
             // Only necklaces named in entry 8's star list can be locked; needs at least 9 level
             // entries.
             foreach (string starName in LevelTableParse.levelList[8].starMatchList)
@@ -49,7 +49,7 @@ public class ManagerNecklace : MonoBehaviour {
                         //包括0和1
                         if (hasSave == 0)
                         {
-                            being = false;
+                            isInstantiate = false;
                         }
                         else if (hasSave == 1)
                         {
@@ -58,14 +58,14 @@ public class ManagerNecklace : MonoBehaviour {
                     else
                     {
                         // No saved key counts as locked, and 0 is stored.
-                        being = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(necklaceList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
                 }
             }
 
-            if (being)
+            if (isInstantiate)
             {
                 GameObject goIcon = Instantiate(icon) as GameObject;
                 goIcon.SetActive(true);
@@ -79,8 +79,8 @@ public class ManagerNecklace : MonoBehaviour {
                 Text iconName = goIcon.transform.FindChild("Text").GetComponent<Text>();
                 iconName.text = necklaceList[i].name;
                 // The template must carry NecklaceIcon, or this throws.
-                NecklaceIcon scriptEyes = goIcon.GetComponent<NecklaceIcon>();
-                scriptEyes.necklaceNo = necklaceList[i].no;
+                NecklaceIcon necklaceIcon = goIcon.GetComponent<NecklaceIcon>();
+                necklaceIcon.necklaceNo = necklaceList[i].no;
                 necklaceIconList.Add(goIcon);
             }
         }

@@ -34,7 +34,7 @@ public class ManagerShirt : MonoBehaviour {
         icon = shirtGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = shirtGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         for (int i = 0; i < shirtList.Count; i++) {
-            var istrue = true;//为true时创建一个服装icon
+            var isInstantiate = true;//为true时创建一个服装icon
             // levelList is zero-based, so index 8 is the ninth chapter.
             foreach (var item in LevelTableParse.levelList[8].starMatchList) {//第九章的开星素材
                 if (shirtList[i].resource == item) {
@@ -42,13 +42,13 @@ public class ManagerShirt : MonoBehaviour {
                     // A stored value of 0 hides the icon, and any other value shows it. A missing
                     // key is written as 0, so a reward the player never unlocked stays hidden.
                     if (PlayerPrefs.HasKey(shirtList[i].resource)) {
-                        var starMatch = PlayerPrefs.GetInt(shirtList[i].resource);
-                        if (starMatch == 0) {
-                            istrue = false;
-                        } else if (starMatch == 1) {
+                        var hasSave = PlayerPrefs.GetInt(shirtList[i].resource);
+                        if (hasSave == 0) {
+                            isInstantiate = false;
+                        } else if (hasSave == 1) {
                         }
                     } else {
-                        istrue = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(shirtList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
@@ -57,7 +57,7 @@ public class ManagerShirt : MonoBehaviour {
                     num = i;
                 }
             }
-            if (istrue) {
+            if (isInstantiate) {
                 // Clones the template Icon child, which is itself inside the container.
                 GameObject iconItem = GameObject.Instantiate(icon);
                 iconItem.SetActive(true);
@@ -71,8 +71,8 @@ public class ManagerShirt : MonoBehaviour {
                 Image image = iconItem.GetComponent<Image>();
                 // The sprite's name later identifies this icon in ShirtIcon.UpdateIconState, so
                 // icon must equal the sprite file name.
-                string path1 = "Icon/" + shirtList[i].icon;
-                image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+                string path = "Icon/" + shirtList[i].icon;
+                image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
                 Text t = iconItem.transform.FindChild("Text").GetComponent<Text>();
@@ -102,8 +102,8 @@ public class ManagerShirt : MonoBehaviour {
         iconItem.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
         Image image = iconItem.GetComponent<Image>();
-        string path1 = "Icon/Icon1001103";
-        image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+        string path = "Icon/Icon1001103";
+        image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
         ShirtIcon shirtIcon = iconItem.GetComponent<ShirtIcon>();

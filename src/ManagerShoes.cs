@@ -29,7 +29,7 @@ public class ManagerShoes : MonoBehaviour {
         icon = shoesGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = shoesGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         for (int i = 0; i < shoesList.Count; i++) {
-            var istrue = true;//为true时创建一个服装icon
+            var isInstantiate = true;//为true时创建一个服装icon
             // Index 8 of the zero-based levelList is the ninth chapter.
             foreach (var item in LevelTableParse.levelList[8].starMatchList) {//第九章的开星素材
                 if (shoesList[i].resource == item) {
@@ -38,14 +38,14 @@ public class ManagerShoes : MonoBehaviour {
                     // any other value shows it. A missing key is stored as 0, which keeps the
                     // reward hidden.
                     if (PlayerPrefs.HasKey(shoesList[i].resource)) {
-                        var starMatch = PlayerPrefs.GetInt(shoesList[i].resource);
-                        if (starMatch == 0) {
-                            istrue = false;
-                        } else if (starMatch == 1) {
+                        var hasSave = PlayerPrefs.GetInt(shoesList[i].resource);
+                        if (hasSave == 0) {
+                            isInstantiate = false;
+                        } else if (hasSave == 1) {
                           
                         }
                     } else {
-                        istrue = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(shoesList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
@@ -53,7 +53,7 @@ public class ManagerShoes : MonoBehaviour {
                     num = i;
                 }
             }
-            if (istrue) {
+            if (isInstantiate) {
                 GameObject iconItem = GameObject.Instantiate(icon);
                 iconItem.SetActive(true);
 
@@ -66,8 +66,8 @@ public class ManagerShoes : MonoBehaviour {
                 Image image = iconItem.GetComponent<Image>();
                 // ShoesIcon.UpdateIconState finds this icon by sprite name, so icon must match the
                 // sprite file name.
-                string path1 = "Icon/" + shoesList[i].icon;
-                image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+                string path = "Icon/" + shoesList[i].icon;
+                image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
                 Text t = iconItem.transform.FindChild("Text").GetComponent<Text>();
@@ -97,8 +97,8 @@ public class ManagerShoes : MonoBehaviour {
         iconItem.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
         Image image = iconItem.GetComponent<Image>();
-        string path1 = "Icon/Icon1001104";
-        image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+        string path = "Icon/Icon1001104";
+        image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
         ShoesIcon shoesIcon = iconItem.GetComponent<ShoesIcon>();

@@ -29,7 +29,7 @@ public class ManagerSocks : MonoBehaviour {
         icon = socksGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = socksGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         for (int i = 0; i < socksList.Count; i++) {
-            var istrue = true;//为true时创建一个服装icon
+            var isInstantiate = true;//为true时创建一个服装icon
             // Index 8 of the zero-based levelList is the ninth chapter.
             foreach (var item in LevelTableParse.levelList[8].starMatchList) {//第九章的开星素材
                 if (socksList[i].resource == item) {
@@ -38,13 +38,13 @@ public class ManagerSocks : MonoBehaviour {
                     // any other value shows it. A missing key is saved as 0, so the reward starts
                     // hidden.
                     if (PlayerPrefs.HasKey(socksList[i].resource)) {
-                        var starMatch = PlayerPrefs.GetInt(socksList[i].resource);
-                        if (starMatch == 0) {
-                            istrue = false;
-                        } else if (starMatch == 1) {
+                        var hasSave = PlayerPrefs.GetInt(socksList[i].resource);
+                        if (hasSave == 0) {
+                            isInstantiate = false;
+                        } else if (hasSave == 1) {
                         }
                     } else {
-                        istrue = false;
+                        isInstantiate = false;
                         PlayerPrefs.SetInt(socksList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
@@ -53,7 +53,7 @@ public class ManagerSocks : MonoBehaviour {
                     num = i;
                 }
             }
-            if (istrue) {
+            if (isInstantiate) {
                 GameObject iconItem = GameObject.Instantiate(icon);
                 iconItem.SetActive(true);
 
@@ -66,8 +66,8 @@ public class ManagerSocks : MonoBehaviour {
                 Image image = iconItem.GetComponent<Image>();
                 // SocksIcon.UpdateIconState matches icons by sprite name, so icon must match the
                 // sprite file name.
-                string path1 = "Icon/" + socksList[i].icon;
-                image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+                string path = "Icon/" + socksList[i].icon;
+                image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
                 Text t = iconItem.transform.FindChild("Text").GetComponent<Text>();
@@ -96,8 +96,8 @@ public class ManagerSocks : MonoBehaviour {
         iconItem.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
         Image image = iconItem.GetComponent<Image>();
-        string path1 = "Icon/Icon1001105";
-        image.sprite = Resources.Load(path1, typeof(Sprite)) as Sprite;
+        string path = "Icon/Icon1001105";
+        image.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
 
 
         SocksIcon socksIcon = iconItem.GetComponent<SocksIcon>();

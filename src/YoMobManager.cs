@@ -221,7 +221,7 @@ public class YoMobManager : MonoBehaviour
                 break;
         }
         //介绍
-        string path0 = "Icon/" + iconName;
+        string path = "Icon/" + iconName;
         // Unlock view: the ImageDis slot shows the icon and the hint slot Image is hidden.
         // DisplayTipIcon does the reverse.
         introTxt.text = intro;
@@ -229,7 +229,7 @@ public class YoMobManager : MonoBehaviour
         img.gameObject.SetActive(false);
         Image imgDis = transform.FindChild("LayerTip/Image/ImageDis").GetComponent<Image>();
         imgDis.gameObject.SetActive(true);
-        imgDis.sprite = Resources.Load(path0, typeof(Sprite)) as Sprite;
+        imgDis.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
         // Starting at 0.1 before activation lets the tween grow the popup to full size over 0.1 s.
         // OutBack overshoots slightly before settling.
         transform.FindChild("LayerTip").localScale = new Vector3(0.1f, 0.1f, 1);
@@ -408,11 +408,11 @@ public class YoMobManager : MonoBehaviour
         //显示
         string path = "Icon/" + iconName;
         introTxt.text = intro;
-        Image image0 = transform.FindChild("LayerTip/Image/Image").GetComponent<Image>();
-        image0.gameObject.SetActive(true);
-        image0.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
-        Image image1 = transform.FindChild("LayerTip/Image/ImageDis").GetComponent<Image>();
-        image1.gameObject.SetActive(false);
+        Image img = transform.FindChild("LayerTip/Image/Image").GetComponent<Image>();
+        img.gameObject.SetActive(true);
+        img.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
+        Image imgDis = transform.FindChild("LayerTip/Image/ImageDis").GetComponent<Image>();
+        imgDis.gameObject.SetActive(false);
         transform.FindChild("LayerTip").localScale = new Vector3(0.1f, 0.1f, 1);
         transform.FindChild("LayerTip").gameObject.SetActive(true);
         Tweener scaleBigButton = transform.FindChild("LayerTip").DOScale(new Vector3(1f, 1f, 1), 0.1f);//按钮放大动画
@@ -427,9 +427,9 @@ public class YoMobManager : MonoBehaviour
     void CloseTipInterface()
     {
         // closeBtn sits at LayerTip/Image/Button, so two parents up is LayerTip itself.
-        Tweener scaleSmall0 = closeBtn.transform.parent.parent.DOScale(new Vector3(0.1f, 0.1f, 1f), 0.1f);
-        scaleSmall0.SetEase(Ease.InBack);
-        scaleSmall0.OnComplete(() =>
+        Tweener scaleSmall = closeBtn.transform.parent.parent.DOScale(new Vector3(0.1f, 0.1f, 1f), 0.1f);
+        scaleSmall.SetEase(Ease.InBack);
+        scaleSmall.OnComplete(() =>
         {
             // Scale is restored after hiding; the opening code sets 0.1 again before its tween.
             closeBtn.transform.parent.parent.gameObject.SetActive(false);
