@@ -65,7 +65,7 @@ public class ManagerBottoms : MonoBehaviour
             {
                 // The template "Icon" child is cloned, so the template must carry Toggle, Image, a
                 // "Text" child and a BottomsIcon.
-                GameObject item = Instantiate(icon) as GameObject;
+                GameObject item = Instantiate(icon);
                 item.SetActive(true);
                 item.transform.SetParent(iconContainer.transform);
                 // Reparenting can leave rotation and scale off, so both are reset to identity.
@@ -93,7 +93,7 @@ public class ManagerBottoms : MonoBehaviour
     {
         icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
-        GameObject item = Instantiate(icon) as GameObject;
+        GameObject item = Instantiate(icon);
         item.SetActive(true);
         item.transform.SetParent(iconContainer.transform);
         item.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);

@@ -57,7 +57,7 @@ public class ManagerCoat : MonoBehaviour
 
             if (isInstantiate)
             {
-                GameObject item = Instantiate(icon) as GameObject;
+                GameObject item = Instantiate(icon);
                 item.SetActive(true);
                 item.transform.SetParent(iconContainer.transform);
                 item.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);
@@ -84,7 +84,7 @@ public class ManagerCoat : MonoBehaviour
     {
         icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
-        GameObject item = Instantiate(icon) as GameObject;
+        GameObject item = Instantiate(icon);
         item.SetActive(true);
         item.transform.SetParent(iconContainer.transform);
         item.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);

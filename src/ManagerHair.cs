@@ -88,7 +88,7 @@ public class ManagerHair : MonoBehaviour
             }
             if (isInstantiate)
             {
-                GameObject goIcon = Instantiate(icon) as GameObject;
+                GameObject goIcon = Instantiate(icon);
                 goIcon.SetActive(true);
                 goIcon.transform.SetParent(iconContainer.transform);
                 // Reset rotation and scale after SetParent, which by default keeps world transform
@@ -118,7 +118,7 @@ public class ManagerHair : MonoBehaviour
     {
         icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
-        GameObject goIcon = Instantiate(icon) as GameObject;
+        GameObject goIcon = Instantiate(icon);
         goIcon.SetActive(true);
         goIcon.transform.SetParent(iconContainer.transform);
         goIcon.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);

@@ -73,7 +73,7 @@ public class ManagerHandheld : MonoBehaviour
             }
             if (isInstantiate)
             {
-                GameObject goIcon = Instantiate(icon) as GameObject;
+                GameObject goIcon = Instantiate(icon);
                 goIcon.SetActive(true);
                 goIcon.transform.SetParent(iconContainer.transform);
                 // SetParent keeps world transform by default, so rotation and scale are reset to
@@ -102,7 +102,7 @@ public class ManagerHandheld : MonoBehaviour
     {
         icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
-        GameObject goIcon = Instantiate(icon) as GameObject;
+        GameObject goIcon = Instantiate(icon);
         goIcon.SetActive(true);
         goIcon.transform.SetParent(iconContainer.transform);
         goIcon.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);

@@ -81,7 +81,7 @@ public class ManagerHat : MonoBehaviour
             }
             if (isInstantiate)
             {
-                GameObject goIcon = Instantiate(icon) as GameObject;
+                GameObject goIcon = Instantiate(icon);
                 goIcon.SetActive(true);
                 goIcon.transform.SetParent(iconContainer.transform);
                 // Reset after SetParent so the clone is not rotated or scaled by the container's
@@ -108,7 +108,7 @@ public class ManagerHat : MonoBehaviour
     {
         icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
         iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
-        GameObject goIcon = Instantiate(icon) as GameObject;
+        GameObject goIcon = Instantiate(icon);
         goIcon.SetActive(true);
         goIcon.transform.SetParent(iconContainer.transform);
         goIcon.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);

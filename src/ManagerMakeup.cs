@@ -67,7 +67,7 @@ public class ManagerMakeup : MonoBehaviour {
 
             if (isInstantiate)
             {
-                GameObject goIcon = Instantiate(icon) as GameObject;
+                GameObject goIcon = Instantiate(icon);
                 goIcon.SetActive(true);
                 goIcon.transform.SetParent(iconContainer.transform);
                 // Reset after SetParent so the clone sits flat in the list.

@@ -501,7 +501,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             // Scale is reset after deactivating, so the panel shows at full size the next time it
             // is enabled.
             gameObject.transform.localScale = new Vector3(1, 1, 1);
@@ -539,7 +539,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list02[0];
@@ -568,7 +568,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list03[0];
@@ -597,7 +597,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list04[0];
@@ -626,7 +626,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list05[0];
@@ -655,7 +655,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list06[0];
@@ -684,7 +684,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list07[0];
@@ -713,7 +713,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list08[0];
@@ -750,7 +750,7 @@ public class ManagerMonologue : MonoBehaviour
         mapImg.rectTransform.DOScale(new Vector3(0.1f, 0.1f, 1), 0.25f).SetUpdate(true).SetEase(Ease.InBack).OnComplete(delegate
         {
             //隐藏游戏按钮模块，隐藏地图模块，生成地图
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             //设置地图独白标语
             monologueText.text = list09[0];

@@ -67,7 +67,7 @@ public class ManagerNecklace : MonoBehaviour {
 
             if (isInstantiate)
             {
-                GameObject goIcon = Instantiate(icon) as GameObject;
+                GameObject goIcon = Instantiate(icon);
                 goIcon.SetActive(true);
                 goIcon.transform.SetParent(iconContainer.transform);
                 // SetParent keeps world transform by default, so rotation and scale are reset.

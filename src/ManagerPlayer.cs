@@ -61,18 +61,18 @@ public class ManagerPlayer : MonoBehaviour
         // Every direct child of each slot node is one selectable piece, added in hierarchy order.
         // Start appends without clearing, so it must run once. The lists are hidden from the
         // Inspector and built only here, which is why they are empty before Start.
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/Bang").transform) { bangGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/HairBefore").transform) { hairBeforeGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Behind/HairBehind").transform) { hairBehindGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/FaceWings").transform) { makeupGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Coat").transform) { coatGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Shirt").transform) { shirtGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Bottoms").transform) { bottomsGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Socks").transform) { socksGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Shoes").transform) { shoesGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/Hat").transform) { hatGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Necklace1").transform) { necklaceGoList.Add(tmpTrans.gameObject); }
-        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Handheld").transform) { handheldGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/Bang")) { bangGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/HairBefore")) { hairBeforeGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Behind/HairBehind")) { hairBehindGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/FaceWings")) { makeupGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Coat")) { coatGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Shirt")) { shirtGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Bottoms")) { bottomsGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Socks")) { socksGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Shoes")) { shoesGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Head/Hat")) { hatGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Necklace1")) { necklaceGoList.Add(tmpTrans.gameObject); }
+        foreach (Transform tmpTrans in transform.FindChild("ToyLayer_1/Ontology/Handheld")) { handheldGoList.Add(tmpTrans.gameObject); }
     }
 
     /// <summary>
