@@ -263,14 +263,14 @@ public class ControllerGrade : MonoBehaviour {
 			GobuttonNo.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
 			// SetUpdate(true) runs this tween on unscaled time, so it still plays if the game's
 			// timeScale is paused. The ad-button tweens below use scaled time.
-			Tweener tweener = GobuttonNo.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
+			GobuttonNo.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
 
 
 			tipBtn.gameObject.SetActive (true);
 			lotteryBtn.gameObject.SetActive (false);
 
 			tipBtn.gameObject.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
-			Tweener tweener02 = tipBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
+			tipBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
 		}
 	}
 
@@ -280,14 +280,14 @@ public class ControllerGrade : MonoBehaviour {
 			GobuttonOk.SetActive (true);
 
 			GobuttonOk.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
-			Tweener tweener = GobuttonOk.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
+			GobuttonOk.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
 
 
 			tipBtn.gameObject.SetActive (true);
 			lotteryBtn.gameObject.SetActive (false);
 
 			tipBtn.gameObject.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
-			Tweener tweener02 = tipBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
+			tipBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
 		}
 	}
 
@@ -298,7 +298,7 @@ public class ControllerGrade : MonoBehaviour {
 			GobuttonOk.SetActive (true);
 
 			GobuttonOk.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
-			Tweener tweener = GobuttonOk.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
+			GobuttonOk.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetUpdate(true).SetEase (Ease.OutBack);
 
 
 			// On three stars the hint is not offered, and the prize draw takes its place.
@@ -378,7 +378,7 @@ public class ControllerGrade : MonoBehaviour {
 			if (isShow) {
 				lotteryBtn.gameObject.SetActive (true);
 				lotteryBtn.gameObject.transform.localScale = new Vector3 (0.1f, 0.1f, 1f);
-				Tweener tweener02 = lotteryBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
+				lotteryBtn.gameObject.transform.DOScale (new Vector3 (1f, 1f, 1f), 0.15f).SetEase (Ease.OutBack);
 			}
 		}
 	}

@@ -110,7 +110,6 @@ public class ManagePhoto : MonoBehaviour {
 		// Example: template "Button1" yields "Button1(Clone)0", then "Button1(Clone)1"; the suffix
 		// equals the dictionary key.
 		cell.name += Count;
-		ManageCell mccell = cell.GetComponent<ManageCell> ();
 		// Count only rises, so each key is new and Add never throws on a duplicate.
 		cells.Add (Count,cell);
 		Count++;

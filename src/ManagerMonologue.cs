@@ -180,57 +180,39 @@ public class ManagerMonologue : MonoBehaviour
         // object, so one malformed entry stops Start.
         foreach (JsonData temp in jsonData)
         {
-            JsonData id = temp["Content"];
-
-            list01.Add(id.ToString());
+            list01.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData02)
         {
-            JsonData id = temp["Content"];
-
-            list02.Add(id.ToString());
+            list02.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData03)
         {
-            JsonData id = temp["Content"];
-
-            list03.Add(id.ToString());
+            list03.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData04)
         {
-            JsonData id = temp["Content"];
-
-            list04.Add(id.ToString());
+            list04.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData05)
         {
-            JsonData id = temp["Content"];
-
-            list05.Add(id.ToString());
+            list05.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData06)
         {
-            JsonData id = temp["Content"];
-
-            list06.Add(id.ToString());
+            list06.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData07)
         {
-            JsonData id = temp["Content"];
-
-            list07.Add(id.ToString());
+            list07.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData08)
         {
-            JsonData id = temp["Content"];
-
-            list08.Add(id.ToString());
+            list08.Add(temp["Content"].ToString());
         }
         foreach (JsonData temp in jsonData09)
         {
-            JsonData id = temp["Content"];
-
-            list09.Add(id.ToString());
+            list09.Add(temp["Content"].ToString());
         }
 
         #endregion

@@ -79,31 +79,22 @@ public class ManagerToggleGroup : MonoBehaviour
         {
             // Every row needs a "Sort" key; rows whose sort matches none of the names below are
             // skipped without error.
-            JsonData data_0 = data["Sort"];
-            string sort = data_0.ToString();
+            string sort = data["Sort"].ToString();
             // Hair rows carry three sprite names (bang, front, back) instead of a single
             // "Resource".
             if (sort == "Hair")
             {
                 Hair hair = new Hair();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Bang"];
-                JsonData data_6 = data["HairBefore"];
-                JsonData data_7 = data["HairBehind"];
-                JsonData data_8 = data["Introduce"];
                 // "No" and "isAnim" go through int.Parse on their text form, so a non-integer
                 // value throws and stops the rest of the load.
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string bang = data_5.ToString();
-                string hairBefore = data_6.ToString();
-                string hairBehind = data_7.ToString();
-                string introduce = data_8.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string bang = data["Bang"].ToString();
+                string hairBefore = data["HairBefore"].ToString();
+                string hairBehind = data["HairBehind"].ToString();
+                string introduce = data["Introduce"].ToString();
                 hair.no = no;
                 hair.name = name;
                 hair.sort = sort;
@@ -118,18 +109,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "FaceWings")
             {
                 Makeup makeup = new Makeup();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 makeup.no = no;
                 makeup.name = name;
                 makeup.sort = sort;
@@ -142,18 +127,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Coat")
             {
                 Coat coat = new Coat();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 coat.no = no;
                 coat.name = name;
                 coat.sort = sort;
@@ -166,18 +145,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Shirt")
             {
                 Shirt shirt = new Shirt();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 shirt.no = no;
                 shirt.name = name;
                 shirt.sort = sort;
@@ -190,18 +163,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Bottoms")
             {
                 Bottoms bottoms = new Bottoms();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 bottoms.no = no;
                 bottoms.name = name;
                 bottoms.sort = sort;
@@ -214,18 +181,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Socks")
             {
                 Socks socks = new Socks();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 socks.no = no;
                 socks.name = name;
                 socks.sort = sort;
@@ -238,18 +199,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Shoes")
             {
                 Shoes shoes = new Shoes();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 shoes.no = no;
                 shoes.name = name;
                 shoes.sort = sort;
@@ -262,18 +217,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Hat")
             {
                 Hat hat = new Hat();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 hat.no = no;
                 hat.name = name;
                 hat.sort = sort;
@@ -286,18 +235,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Necklace")
             {
                 Necklace necklace = new Necklace();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 necklace.no = no;
                 necklace.name = name;
                 necklace.sort = sort;
@@ -310,18 +253,12 @@ public class ManagerToggleGroup : MonoBehaviour
             else if (sort == "Handheld")
             {
                 Handheld handheld = new Handheld();
-                JsonData data_1 = data["No"];
-                JsonData data_2 = data["Name"];
-                JsonData data_3 = data["Icon"];
-                JsonData data_4 = data["isAnim"];
-                JsonData data_5 = data["Resource"];
-                JsonData data_6 = data["Introduce"];
-                int no = int.Parse(data_1.ToString());
-                string name = data_2.ToString();
-                string icon = data_3.ToString();
-                int isAnim = int.Parse(data_4.ToString());
-                string resource = data_5.ToString();
-                string introduce = data_6.ToString();
+                int no = int.Parse(data["No"].ToString());
+                string name = data["Name"].ToString();
+                string icon = data["Icon"].ToString();
+                int isAnim = int.Parse(data["isAnim"].ToString());
+                string resource = data["Resource"].ToString();
+                string introduce = data["Introduce"].ToString();
                 
                 handheld.no = no;
                 handheld.name = name;

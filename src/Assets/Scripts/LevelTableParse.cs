@@ -26,32 +26,21 @@ namespace Assets.Scripts
             {
                 Level level = new Level();//关卡静态信息类
 
-                JsonData jsonData1 = jsonData["No"];
-                JsonData jsonData2 = jsonData["Name"];
-                JsonData jsonData3 = jsonData["Weather"];
-                JsonData jsonData4 = jsonData["Map"];
-                JsonData jsonData5 = jsonData["Drama"];
-                JsonData jsonData6 = jsonData["TaskDes"];
-                JsonData jsonData7 = jsonData["StarStandard"];
-                JsonData jsonData8 = jsonData["StarMatchNum"];
-                JsonData jsonData9 = jsonData["StarMatch"];
-
-
-                int no = int.Parse(jsonData1.ToString());//关卡序号
-                string name = jsonData2.ToString();//关卡名称
-                string weather = jsonData3.ToString();//关卡背景天气
-                string map = jsonData4.ToString();//关卡背景地图
-                string drama = jsonData5.ToString();//剧情文本
-                string taskDes = jsonData6.ToString();//任务描述
-                string star = jsonData7.ToString();//星级标准
+                int no = int.Parse(jsonData["No"].ToString());//关卡序号
+                string name = jsonData["Name"].ToString();//关卡名称
+                string weather = jsonData["Weather"].ToString();//关卡背景天气
+                string map = jsonData["Map"].ToString();//关卡背景地图
+                string drama = jsonData["Drama"].ToString();//剧情文本
+                string taskDes = jsonData["TaskDes"].ToString();//任务描述
+                string star = jsonData["StarStandard"].ToString();//星级标准
                 // StarStandard holds at least three comma-separated integers. For example "10,20,30"
                 // gives oneStar 10, twoStar 20 and threeStar 30; fewer parts throw.
-                string[] oneStarList = star.Split(new char[] { ',' });//星级标准列表
-                int oneStar = int.Parse(oneStarList[0]);//星级标准列表
-                int twoStar = int.Parse(oneStarList[1]);//星级标准列表
-                int threeStar = int.Parse(oneStarList[2]);//星级标准列表
-                int starMatchNum = int.Parse(jsonData8.ToString());//匹配个数
-                string starMatch = jsonData9.ToString();//星级匹配
+                string[] starStandardList = star.Split(new char[] { ',' });//星级标准列表
+                int oneStar = int.Parse(starStandardList[0]);//星级标准列表
+                int twoStar = int.Parse(starStandardList[1]);//星级标准列表
+                int threeStar = int.Parse(starStandardList[2]);//星级标准列表
+                int starMatchNum = int.Parse(jsonData["StarMatchNum"].ToString());//匹配个数
+                string starMatch = jsonData["StarMatch"].ToString();//星级匹配
                 // StarMatch is stored with one enclosing character on each side. "[a,b]" becomes "a,b"
                 // and then the items "a" and "b"; spaces after commas stay in the items.
                 string starMatch1 = starMatch.Remove(starMatch.Length - 1, 1);//去掉右括号
