@@ -318,7 +318,7 @@ public class ManagerMatch : MonoBehaviour {
 	/// bottom. With no bottoms, or with bottoms but no shirt or coat, the tip dialog opens instead.
 	/// </summary>
 	void OnClickButtonOk(){
-		bool b1=false;
+		bool isShirtAndBottoms=false;
 		for(int i=0;i<managerPlayer.shirtGoList.Count;i++)
 		{
 			// This if has no braces, so it governs the whole inner loop: bottoms are checked only
@@ -328,11 +328,11 @@ public class ManagerMatch : MonoBehaviour {
 			for(int j=0;j<managerPlayer.bottomsGoList.Count;j++)
 			{
 				if(managerPlayer.bottomsGoList[j]. activeSelf)
-				b1=true;
+				isShirtAndBottoms=true;
 			}
 		}
 
-		bool b2=false;
+		bool isCoatAndBottoms=false;
 		for(int i=0;i<managerPlayer.coatGoList.Count;i++)
 		{
 			if(managerPlayer.coatGoList[i].activeSelf)
@@ -340,12 +340,12 @@ public class ManagerMatch : MonoBehaviour {
 			for(int j=0;j<managerPlayer.bottomsGoList.Count;j++)
 			{
 				if(managerPlayer.bottomsGoList[j]. activeSelf)
-					b2=true;
+					isCoatAndBottoms=true;
 			}
 		}
 
 
-		if(b1 || b2 )
+		if(isShirtAndBottoms || isCoatAndBottoms )
 		{
 
 		// The screen shrinks to 0.1 and is then deactivated. Its scale goes back to 1 in
