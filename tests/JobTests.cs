@@ -6,11 +6,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of JOBS.md (J1-J19), through the scenes the example builds.</summary>
+/// <summary>One test a job of the game, through the scenes the example builds.</summary>
 public class JobTests : GameTest
 {
     [Fact]
-    public void J1_FirstSceneLoadsTheMonologueSceneFromButton1()
+    public void FirstSceneLoadsTheMonologueSceneFromButton1()
     {
         Click("Canvas/Select/Button2");
         Click("Canvas/Select/Button9");
@@ -23,7 +23,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J2_StartPanelReadsTheLevelsAndShrinksAwayToChapterSelect()
+    public void StartPanelReadsTheLevelsAndShrinksAwayToChapterSelect()
     {
         LoadGame();
         Assert.Equal(9, Host.Find("Canvas/Begin").GetComponent<ControllerStart>().levelList.Count);
@@ -37,7 +37,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J3_QuitDialogCancelsAndQuits()
+    public void QuitDialogCancelsAndQuits()
     {
         LoadGame();
         Click("Canvas/Begin/Exit");
@@ -58,7 +58,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J4_ChapterSelectShowsTitlesSavedStarsAndCovers()
+    public void ChapterSelectShowsTitlesSavedStarsAndCovers()
     {
         SavePrefs(("chapter1StarCount", 2));
         EnterGame();
@@ -73,7 +73,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J5_OpeningAChapterSetsTitleMapAndTypesTheFirstLine()
+    public void OpeningAChapterSetsTitleMapAndTypesTheFirstLine()
     {
         EnterGame();
         Click("Canvas/Ui002/Panel/Button2");
@@ -102,7 +102,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J6_MonologueCompletesAdvancesAndCloses()
+    public void MonologueCompletesAdvancesAndCloses()
     {
         EnterGame();
         OpenChapter(1);
@@ -124,7 +124,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J7_TaskDialogJoinsTheLinesAndCloses()
+    public void TaskDialogJoinsTheLinesAndCloses()
     {
         EnterWardrobe(1);
         Click("Canvas/Ui003/Task");
@@ -143,7 +143,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J8_WardrobeListsGetAnIconPerItemButLockedRewards()
+    public void WardrobeListsGetAnIconPerItemButLockedRewards()
     {
         EnterWardrobe(1);
         Assert.Equal(new[] { "Icon2000101", "Icon2000102", "Icon2000103" }, ManagerHair.hairIconList.Select(i => i.GetComponent<Image>().sprite.name));
@@ -163,7 +163,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_TabsShowTheirListAndHideTheOneBefore()
+    public void TabsShowTheirListAndHideTheOneBefore()
     {
         EnterWardrobe(1);
         Click(Tips + "Coat");
@@ -174,7 +174,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_DressingPutsOnAPieceAndASecondClickTakesItOff()
+    public void DressingPutsOnAPieceAndASecondClickTakesItOff()
     {
         EnterWardrobe(1);
         Dress("Hair", 3);
@@ -191,7 +191,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_GradingCountsWantedPiecesIntoStarsAndSavesTheBest()
+    public void GradingCountsWantedPiecesIntoStarsAndSavesTheBest()
     {
         EnterWardrobe(1);
         Dress("Shirt", 1);
@@ -219,7 +219,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_AfterGradingRetryShowsTheFirstLineAndContinueResets()
+    public void AfterGradingRetryShowsTheFirstLineAndContinueResets()
     {
         EnterWardrobe(1);
         Dress("Coat", 2);
@@ -242,7 +242,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_ExitFromTheWardrobeClearsAndResets()
+    public void ExitFromTheWardrobeClearsAndResets()
     {
         EnterWardrobe(1);
         DressForThreeStars();
@@ -265,7 +265,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_HintAdShowsOneWantedPieceOfTheChapter()
+    public void HintAdShowsOneWantedPieceOfTheChapter()
     {
         EnterWardrobe(1);
         Dress("Coat", 1);
@@ -288,7 +288,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_PrizeAdUnlocksTheChaptersRewardOnce()
+    public void PrizeAdUnlocksTheChaptersRewardOnce()
     {
         EnterWardrobe(1);
         DressForThreeStars();
@@ -314,7 +314,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_PhotoSavesTheScreenFlashesAndShowsIt()
+    public void PhotoSavesTheScreenFlashesAndShowsIt()
     {
         EnterWardrobe(1);
         Click("Canvas/Ui003/Photo");
@@ -348,7 +348,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_ShareHandsTheSavedPhotoToEachPlatform()
+    public void ShareHandsTheSavedPhotoToEachPlatform()
     {
         EnterWardrobe(1);
         Click("Canvas/Ui003/Photo");
@@ -371,7 +371,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_AlbumAddsCellsAndEnlargesAndRemovesThem()
+    public void AlbumAddsCellsAndEnlargesAndRemovesThem()
     {
         EnterGame();
         Click("Canvas/Ui002/Photo");
@@ -405,7 +405,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_AnalyticsSessionFollowsStartPauseFocusAndQuit()
+    public void AnalyticsSessionFollowsStartPauseFocusAndQuit()
     {
         const string start = "TalkingData: session start (app YOUR_TALKINGDATA_APP_ID, channel dordano)";
         LoadGame();
