@@ -30,7 +30,7 @@ public class ManagePhoto : MonoBehaviour {
 	public  int id;
 	//找到图片父物体
 	Transform Photo;
-	//找到相机父物体
+	//找到章节选择面板
 	Transform Ui002;
 	//创建一个数量，每次添加一张图片就计数一次
 	int Count ;
